@@ -159,5 +159,53 @@ public static partial class Scenes
 
 	static void GameStartScene()
 	{
+		GameObject admob = O("Admob");
+		admob.AddComponent<GoogleAdmob>();
+		GameObject loading = O("loading", null, 0, 0, false);
+		LoadSceneTest load = loading.AddComponent<LoadSceneTest>();
+		load.loadSlider = Img("loadSlider", loading, -5.2f, 0);
+		load.icon = Img("icon", loading, -5.2f, 0);
+		GameObject panelMo = Img("panel_mo");
+		GameObject btnOption = Btn("btn_option", null, -7, 4, true);
+
+		// The difficulty panel comes first, so its buttons are found before the act panel's icons.
+		GameObject diff = Img("panel_deffi");
+		GameObject panelAct = Img("panel_act");
+		GameObject icon = O("icon", panelAct, 0, 3);
+		GameObject acts = O("acts", panelAct);
+		GameObject[] lights = new GameObject[4], xoay = new GameObject[4];
+		Choose_act[] act = new Choose_act[4];
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject a = Img("Act_" + (i + 1), acts, 3 * i - 4.5f, 0);
+			a.AddComponent<CircleCollider2D>();
+			a.AddComponent<AudioSource>().clip = Clip("click", 0.2f);
+			act[i] = a.AddComponent<Choose_act>();
+			act[i].value = i + 1; act[i].eff = Img("lock", a); act[i].loading = loading; act[i].loadSlider = load.loadSlider; act[i]._gm = admob;
+			lights[i] = Img("light", a, 0, 0, false);
+			xoay[i] = Img("xoay", a, 0, 0, false);
+		}
+		act[0].effArray = lights;
+		panelAct.AddComponent<effActControl>().effArray = lights;
+		string[] levels = { "normal_act", "Nightmare_act", "hell_act" };
+		for (int i = 0; i < levels.Length; i++)
+		{
+			Img(levels[i], icon, 0, 0, false);
+			GameObject b = Btn(levels[i], diff, 0, 1.5f - 1.5f * i, true);
+			Choose_level c = b.AddComponent<Choose_level>();
+			c.act = acts.transform; c.icon = icon.transform; c.diff = diff; c.panel_act = panelAct; c.btn_option = btnOption;
+			c.xoay = xoay; c.bongMo = Img("bongMo", b, 0, 0, false);
+		}
+		foreach (string n in new[] { "btn_change_act", "btn_back" })
+		{
+			Btn_act b = Btn(n, panelAct, n == "btn_back" ? -7 : 0, -3, true).AddComponent<Btn_act>();
+			b.panel_deffi = diff; b.panel_act = panelAct; b.btn_option = btnOption; b.act1 = act[0].gameObject;
+		}
+
+		GameObject btnLeft;
+		GameObject panelBuy = Shop(null, out btnLeft);
+		Btn_Shop shop = btnOption.AddComponent<Btn_Shop>();
+		shop.Shop = Options(panelBuy, panelAct, panelMo, null, null, btnLeft, 2);
+		shop.panel_mo = panelMo; shop.panel_act = panelAct;
 	}
 }

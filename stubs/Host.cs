@@ -59,6 +59,11 @@ namespace UnityEngine
 
 		public static void Load(string name)
 		{
+			if (!builders.ContainsKey(name))
+			{
+				Out.WriteLine("Error: Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+				return;
+			}
 			foreach (GameObject g in roots.ToArray())
 				if (!g.kept) DestroyNow(g);
 			loading.Clear();
