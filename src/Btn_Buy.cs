@@ -64,6 +64,7 @@ public class Btn_Buy : MonoBehaviour {
 			// Sword "1" is the default.
 			kho_do.GetComponent<Kho_do>().re_write_apply("1");
 			kho_do.GetComponent<Kho_do>().setActive_Button();
+			kho_do.GetComponent<Kho_do>().setup_sword();
 			if(Application.loadedLevelName=="Game")
 			{
 				apply_sword1.GetComponent<Default_Sword>().Start();

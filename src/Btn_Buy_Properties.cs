@@ -20,8 +20,7 @@ public class Btn_Buy_Properties : MonoBehaviour {
 		BtnBuy.SetActive(true);
 		BtnQuip.SetActive(false);
 		BtnApply.SetActive(false);
-		// Strict less-than: a price equal to the saved coins cannot be bought.
-		if(value < PlayerPrefs.GetInt("Coin"))
+		if(value <= PlayerPrefs.GetInt("Coin"))
 		{
 			BtnBuy.GetComponent<BoxCollider2D>().enabled = true;
 			btnMo.SetActive(false);

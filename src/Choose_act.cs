@@ -19,7 +19,7 @@ public class Choose_act : MonoBehaviour {
 	void Start () {
 		if(name == "Act_1")
 		{
-		InvokeRepeating("eff_control" , 0,3);
+		InvokeRepeating("effAvt" , 0,3);
 		loadSlider.transform.localScale = new Vector3(0, 1.3f, 0);
 		Debug.Log(PlayerPrefs.GetInt("level") + "aaaaaa");
 		}
@@ -56,7 +56,7 @@ public class Choose_act : MonoBehaviour {
 		aus.Play();
 		}
 		// levelStart adds the difficulty offset in levelAct that Choose_level sets: 0 for
-		// normal_act, 4 for hell_act, 8 for Nightmare_act.
+		// normal_act, 4 for Nightmare_act, 8 for hell_act.
 		levelStart = value + Choose_level.levelAct;
 		Debug.Log(levelStart + "levelStart");
 		_gm.GetComponent<GoogleAdmob>().OnMouseDown();

@@ -106,13 +106,13 @@ public class Choose_level : MonoBehaviour {
 		
 		 if(name == "hell_act")
 		{
-			levelAct = 4 ;
+			levelAct = 8 ;
 			
 		}
 		
 		if(name == "Nightmare_act")
 		{
-			levelAct = 8 ;
+			levelAct = 4 ;
 			
 			
 		}
