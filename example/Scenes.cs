@@ -116,14 +116,15 @@ public static partial class Scenes
 	static GameObject Options(GameObject panelBuy, GameObject panelAct, GameObject panelMo, GameObject btnPlay, GameObject cir, GameObject btnLeft, int toggleMenu)
 	{
 		GameObject panel = Img("panel_option");
-		string[] names = { "btn_music", "btn_sound", "btn_resume", "btn_weapons" };
+		string[] names = { "btn_music", "btn_sound", "btn_resume", "btn_weapons", "btn_resume" };
 		for (int i = 0; i < names.Length; i++)
 		{
-			GameObject b = Btn(names[i], panel, 0, 1.5f - i, true);
+			// The last one closes the shop: its panel is the shop's.
+			GameObject b = Btn(names[i], i < 4 ? panel : panelBuy, i < 4 ? 0 : -6, i < 4 ? 1.5f - i : 3, true);
 			btn_musicandsound_act m = b.AddComponent<btn_musicandsound_act>();
 			if (i < 2) Toggle(b, out m.is_on, out m.is_off);
 			m.type_menu = i < 2 ? toggleMenu : 2;
-			m.panel_buy = panelBuy; m.panel_option = panel; m.panel_act = panelAct; m.panelMo = panelMo;
+			m.panel_buy = panelBuy; m.panel_option = i < 4 ? panel : panelBuy; m.panel_act = panelAct; m.panelMo = panelMo;
 			m.btnPlay = btnPlay; m.cir = cir; m.btn_l = btnLeft;
 		}
 		return panel;

@@ -84,12 +84,7 @@ namespace UnityEngine
 		{
 			time += Time.step;
 			frame++;
-			List<GameObject> live = Walk(false);
-			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-			foreach (GameObject g in live) scripts.AddRange(g.components.OfType<MonoBehaviour>());
-			foreach (MonoBehaviour b in scripts)
-				if (Runs(b) && !b.started) { b.started = true; Send(b, "Start"); }
-			foreach (MonoBehaviour b in scripts)
+			foreach (MonoBehaviour b in StartPending())
 				if (Runs(b) && b.started) Send(b, "Update");
 			backKey = false;
 
@@ -128,6 +123,16 @@ namespace UnityEngine
 				pendingScene = null;
 				Load(next);
 			}
+		}
+
+		// Start runs before the first Update, and before input reaches a new scene.
+		static List<MonoBehaviour> StartPending()
+		{
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			foreach (GameObject g in Walk(false)) scripts.AddRange(g.components.OfType<MonoBehaviour>());
+			foreach (MonoBehaviour b in scripts)
+				if (Runs(b) && !b.started) { b.started = true; Send(b, "Start"); }
+			return scripts;
 		}
 
 		static bool Runs(MonoBehaviour b) { return !b.destroyed && b.enabled && Live(b.gameObject); }
@@ -379,6 +384,7 @@ namespace UnityEngine
 		// Input: an object can be pressed when it is active, its collider on and its scale not zero.
 		public static bool Press(GameObject go)
 		{
+			StartPending();
 			Collider2D col = go == null ? null : go.GetComponent<Collider2D>();
 			Vector3 s = go == null ? new Vector3() : go.transform.lossyScale;
 			if (go == null || !Live(go) || col == null || !col.enabled || s.x == 0 || s.y == 0)

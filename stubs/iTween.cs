@@ -21,8 +21,7 @@ public class iTween
 		public float alpha, delay, time, elapsed;
 		public bool running;
 		public Vector3 from;
-		public List<SpriteRenderer> renderers;
-		public List<float> alphas;
+		public SpriteRenderer renderer;
 	}
 
 	static List<Tween> tweens = new List<Tween>();
@@ -45,6 +44,10 @@ public class iTween
 
 	static void Add(GameObject target, Kind kind, Vector3 to, float alpha, float time, float delay)
 	{
+		// A fade is a tween on the object and one on each of its children.
+		if (kind == Kind.Fade)
+			foreach (Transform child in target.transform) Add(child.gameObject, kind, to, alpha, time, delay);
+		if (kind == Kind.Fade && target.GetComponent<SpriteRenderer>() == null) return;
 		Tween t = new Tween { target = target, kind = kind, to = to, alpha = alpha, time = time, delay = delay };
 		tweens.Add(t);
 		if (delay <= 0) Begin(t);
@@ -56,20 +59,9 @@ public class iTween
 		t.running = true;
 		t.elapsed = 0;
 		t.from = t.kind == Kind.Move ? t.target.transform.position : t.target.transform.localScale;
-		if (t.kind == Kind.Fade)
-		{
-			t.renderers = new List<SpriteRenderer>();
-			Renderers(t.target.transform, t.renderers);
-			t.alphas = t.renderers.ConvertAll(r => r.color.a);
-		}
+		t.renderer = t.target.GetComponent<SpriteRenderer>();
+		if (t.kind == Kind.Fade) t.from.x = t.renderer.color.a;
 		Apply(t);
-	}
-
-	static void Renderers(Transform t, List<SpriteRenderer> list)
-	{
-		SpriteRenderer r = t.gameObject.GetComponent<SpriteRenderer>();
-		if (r != null) list.Add(r);
-		foreach (Transform c in t) Renderers(c, list);
 	}
 
 	static void Apply(Tween t)
@@ -78,12 +70,11 @@ public class iTween
 		if (t.kind == Kind.Move) t.target.transform.position = t.from + (t.to - t.from) * k;
 		if (t.kind == Kind.Scale) t.target.transform.localScale = t.from + (t.to - t.from) * k;
 		if (t.kind == Kind.Fade)
-			for (int i = 0; i < t.renderers.Count; i++)
-			{
-				Color c = t.renderers[i].color;
-				c.a = t.alphas[i] + (t.alpha - t.alphas[i]) * k;
-				t.renderers[i].color = c;
-			}
+		{
+			Color c = t.renderer.color;
+			c.a = t.from.x + (t.alpha - t.from.x) * k;
+			t.renderer.color = c;
+		}
 		if (k >= 1) tweens.Remove(t);
 	}
 

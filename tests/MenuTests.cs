@@ -95,4 +95,116 @@ public class MenuTests : SceneTest
 		Assert.Equal(2, PlayerPrefs.GetFloat("Defen"));
 		Assert.StartsWith("1,", File.ReadAllText(Path.Combine(Host.dataPath, "sword_save.txt")));
 	}
+
+	[Fact]
+	public void MusicAndSoundTogglesCarryIntoGameStartAndMainTurnsSoundOnAgain()
+	{
+		Load("main");
+		Tap("btn_option");
+		Tap("btn_music");
+		Tap("btn_sound");
+		Assert.True(Active("btn_music/is_off"));
+		Assert.False(Active("btn_sound/is_on"));
+		Assert.Equal(0, Find("BGM").GetComponent<AudioSource>().volume);
+		Assert.Equal(0, btn_MusicAndSound_ingame.is_sound);
+		Tap("btn_resume");
+		Tap("btn_play_main");
+		Wait(0.4f);
+		Assert.Equal("main", Application.loadedLevelName);
+		Wait(0.2f);
+		Assert.Equal("GameStart", Application.loadedLevelName);
+		Wait(0.1f);
+		Assert.True(Active("btn_music/is_off"));
+		Assert.True(Active("btn_sound/is_off"));
+		Assert.False(Find("Act_1").GetComponent<AudioSource>().isPlaying);
+		Tap("btn_back");
+		Wait(0.1f);
+		Assert.Equal("main", Application.loadedLevelName);
+		Assert.Equal(1, btn_MusicAndSound_ingame.is_sound);
+		Assert.True(Active("btn_sound/is_on"));
+		Tap("btn_option");
+		Assert.True(Find("btn_option").GetComponent<AudioSource>().isPlaying);
+	}
+
+	[Fact]
+	public void BackKeyOpensTheQuitPanelThatNoClosesAndYesQuits()
+	{
+		Load("main");
+		Host.Back();
+		Wait(0.6f);
+		Assert.Equal(0.7f, ScaleX("panel_quit"), 3);
+		Assert.Equal(1, Alpha("panel_quit"), 3);
+		Tap("panel_quit/btn_no");
+		Wait(0.6f);
+		Assert.Equal(0, ScaleX("panel_quit"));
+		Assert.False(Host.quit);
+		Host.Back();
+		Tap("panel_quit/btn_yes");
+		Assert.True(Host.quit);
+		Assert.True(File.Exists(Path.Combine(Host.dataPath, "playerprefs.txt")));
+	}
+
+	[Fact]
+	public void OptionsHideThePlayButtonsAndTheShopPagesDimAtTheEnds()
+	{
+		Load("main");
+		Tap("btn_option");
+		Wait(1);
+		Assert.False(Active("play"));
+		Assert.False(Active("Quay"));
+		Assert.Equal(0.7f, ScaleX("panel_option"), 3);
+		Tap("btn_weapons");
+		Wait(1);
+		Assert.Equal(0, ScaleX("panel_option"));
+		Assert.Equal(0.5f, Alpha("Btn_Left"), 3);
+		Assert.False(Find("Btn_Left").GetComponent<Collider2D>().enabled);
+		Tap("Btn_Right");
+		Tap("Btn_Right");
+		Tap("Btn_Right");
+		Assert.True(Active("Kho_do/4"));
+		Assert.False(Active("Kho_do/1"));
+		Assert.Equal(0.5f, Alpha("Btn_Right"), 3);
+		Assert.False(Find("Btn_Right").GetComponent<Collider2D>().enabled);
+		Tap("Btn_Left");
+		Assert.True(Active("Kho_do/3"));
+		Assert.Equal(1, Alpha("Btn_Right"));
+		Tap("panel_buy/btn_resume");
+		Wait(1);
+		Assert.True(Active("play"));
+		Assert.True(Active("Quay"));
+		Assert.Equal(0, ScaleX("panel_buy"));
+
+		Host.Load("GameStart");
+		Tap("btn_option");
+		Wait(1);
+		Assert.Equal(0, ScaleX("panel_act"));
+		Tap("btn_resume");
+		Wait(1);
+		Assert.Equal(1, ScaleX("panel_act"));
+	}
+
+	[Fact]
+	public void WithNoSaveTheFirstNormalActIsOpenAndBackReturnsToMainWithOneBgm()
+	{
+		Load("main");
+		Tap("btn_play_main");
+		Wait(1);
+		Assert.Equal(1, PlayerPrefs.GetInt("level"));
+		Assert.True(Active("icon/normal_act"));
+		Assert.True(Active("Act_1/xoay"));
+		Assert.False(Find("Act_2").GetComponent<Collider2D>().enabled);
+		Assert.True(Active("Nightmare_act/bongMo"));
+		Tap("btn_change_act");
+		Wait(0.6f);
+		Assert.Equal(0.7f, ScaleX("panel_deffi"), 3);
+		Assert.False(Find("btn_option").GetComponent<Collider2D>().enabled);
+		Tap("panel_deffi/normal_act");
+		Wait(0.6f);
+		Assert.Equal(0, ScaleX("panel_deffi"));
+		Assert.True(Find("btn_option").GetComponent<Collider2D>().enabled);
+		Tap("btn_back");
+		Wait(0.1f);
+		Assert.Equal("main", Application.loadedLevelName);
+		Assert.Single(Host.Show().Split('\n'), l => l.StartsWith("BGM "));
+	}
 }
