@@ -71,9 +71,13 @@ public class Game_Button : MonoBehaviour {
     }
     void OnMouseUp()
     {
-        // Releasing a button spends its value. Buttons whose value exceeds the remaining total are
-        // disabled and drawn on layer 2.
+        // Releasing a button spends its value, down to 0. Buttons whose value exceeds the remaining
+        // total are disabled and drawn on layer 2.
         total -= value;
+        if(total<0)
+        {
+            total = 0;
+        }
         for (int i=0;i<btn.Length;i++)
         {
             if (btn[i].GetComponent<Game_Button>().value <= total)
