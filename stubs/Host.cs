@@ -285,15 +285,15 @@ namespace UnityEngine
 		{
 			string[] parts = path.Split('/');
 			GameObject found = null;
+			int best = -1;
 			foreach (GameObject g in Walk(inactive))
 			{
 				if (g.name != parts[parts.Length - 1]) continue;
 				Transform t = g.transform.parent;
 				int i = parts.Length - 2;
 				for (; i >= 0 && t != null && t.name == parts[i]; i--) t = t.parent;
-				if (i >= 0) continue;
-				if (g.transform.lossyScale.x != 0) return g;
-				found = found ?? g;
+				int rank = g.transform.lossyScale.x != 0 ? 1 : 0;
+				if (i < 0 && rank > best) { found = g; best = rank; }
 			}
 			return found;
 		}
@@ -389,7 +389,7 @@ namespace UnityEngine
 			Vector3 s = go == null ? new Vector3() : go.transform.lossyScale;
 			if (go == null || !Live(go) || col == null || !col.enabled || s.x == 0 || s.y == 0)
 			{
-				Out.WriteLine("(nothing to tap there)");
+				Out.WriteLine("(" + (go == null ? "no such object" : go.name + " cannot be tapped now") + ")");
 				return false;
 			}
 			mouseHeld = true;
@@ -446,7 +446,7 @@ namespace UnityEngine
 					sb.Append(r.enabled ? "" : " hidden").Append(r.color.a == 1 ? "" : FormattableString.Invariant($" alpha {r.color.a:0.##}"))
 						.Append(r.sprite == null || r.sprite.name == g.name ? "" : " sprite " + r.sprite.name);
 				if (c is Collider2D col) sb.Append(col.enabled ? " collider on" : " collider off");
-				if (c is Animator a) sb.Append(" anim ").Append(a.stateName).Append(a.enabled ? "" : " (stopped)");
+				if (c is Animator a && a.stateName != null) sb.Append(" anim ").Append(a.stateName).Append(a.enabled ? "" : " (stopped)");
 				if (c is AudioSource au && au.clip != null)
 					sb.Append(" audio ").Append(au.clip.name).Append(" vol ").Append(au.volume).Append(au.isPlaying ? " playing" : "");
 			}

@@ -207,4 +207,28 @@ public class MenuTests : SceneTest
 		Assert.Equal("main", Application.loadedLevelName);
 		Assert.Single(Host.Show().Split('\n'), l => l.StartsWith("BGM "));
 	}
+
+	[Fact]
+	public void AnOpenActLoadsTheGameAtItsLevelOnceTheTutorialIsDone()
+	{
+		PlayerPrefs.SetInt("level", 6);
+		PlayerPrefs.SetInt("tutorial", 1);
+		Load("main");
+		Host.Load("GameStart");
+		Wait(0.2f);
+		Tap("Act_2");
+		Wait(0.5f);
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Contains("levelStart6", log.ToString());
+	}
+
+	[Fact]
+	public void PlayGameLoadsTheGameWithTheMusicAtFullVolume()
+	{
+		Load("main");
+		Tap("Btn_PlayGame");
+		Wait(0.1f);
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Equal(1, Find("BGM").GetComponent<AudioSource>().volume);
+	}
 }
