@@ -10,6 +10,7 @@ public static partial class Scenes
 		Host.Register("main", MainScene);
 		Host.Register("GameStart", GameStartScene);
 		Host.Register("Game", GameScene);
+		Host.Register("Tutorial", TutorialScene);
 	}
 
 	static GameObject O(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
