@@ -1,5 +1,6 @@
 // The scenes as a scene file would hold them: only the objects, components, names, tags and
 // field values that the scripts touch. Art is a blank placeholder: sprites and clips are names.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -80,7 +81,7 @@ public static partial class Scenes
 		int[] price = { 0, 100, 300, 1000 }, dame = { 0, 5, 10, 20 };
 		float[] speed = { 0.3f, 0.25f, 0.2f, 0.15f }, cir = { 0, 2, 4, 8 }, defen = { 2, 3, 4, 5 };
 		k.swords = new GameObject[price.Length];
-		Btn_Buy[] buttons = new Btn_Buy[price.Length * 2 + 3];
+		List<Btn_Buy> buttons = new List<Btn_Buy>();
 		for (int i = 0; i < price.Length; i++)
 		{
 			string n = (i + 1).ToString();
@@ -92,13 +93,13 @@ public static partial class Scenes
 			p.BtnQuip = Btn("btn_equip", item, 0, -2, true);
 			p.BtnApply = Img("applied", item, 0, -2);
 			p.btnMo = Img("btnMo", item, 0, -2);
-			buttons[2 * i] = p.BtnBuy.AddComponent<Btn_Buy>();
-			buttons[2 * i + 1] = p.BtnQuip.AddComponent<Btn_Buy>();
+			buttons.Add(p.BtnBuy.AddComponent<Btn_Buy>());
+			buttons.Add(p.BtnQuip.AddComponent<Btn_Buy>());
 			k.swords[i] = item;
 		}
-		buttons[8] = Btn("btn_equip_default", panel, 3, -2, true).AddComponent<Btn_Buy>();
-		buttons[9] = Btn("btn_yes", question, -1, -1.5f, true).AddComponent<Btn_Buy>();
-		buttons[10] = Btn("btn_no", question, 1, -1.5f, true).AddComponent<Btn_Buy>();
+		buttons.Add(Btn("btn_equip_default", panel, 3, -2, true).AddComponent<Btn_Buy>());
+		buttons.Add(Btn("btn_yes", question, -1, -1.5f, true).AddComponent<Btn_Buy>());
+		buttons.Add(Btn("btn_no", question, 1, -1.5f, true).AddComponent<Btn_Buy>());
 		foreach (Btn_Buy b in buttons)
 		{
 			b.panel_question = question; b.panel_parrent = panel; b.kho_do = kho; b.sword = sword.transform;

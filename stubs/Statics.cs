@@ -97,7 +97,6 @@ namespace UnityEngine
 	{
 		public const float step = 1f / 60;
 		public static float deltaTime { get { return step; } }
-		public static float time { get { return Host.time; } }
 	}
 
 	public static class SystemInfo
