@@ -51,6 +51,16 @@ public static partial class Scenes
 		return Enumerable.Range(0, count).Select(i => Img("n" + i, parent, 0.4f * i, 0)).ToArray();
 	}
 
+	// The loading screen, hidden until an act or the tutorial's end shows it.
+	static LoadSceneTest Loading()
+	{
+		GameObject loading = O("loading", null, 0, 0, false);
+		LoadSceneTest load = loading.AddComponent<LoadSceneTest>();
+		load.loadSlider = Img("loadSlider", loading, -5.2f, 0);
+		load.icon = Img("icon", loading, -5.2f, 0);
+		return load;
+	}
+
 	static GameObject Coins(GameObject parent, float x, float y)
 	{
 		GameObject coin = O("Coin", parent, x, y);
@@ -165,10 +175,8 @@ public static partial class Scenes
 	{
 		GameObject admob = O("Admob");
 		admob.AddComponent<GoogleAdmob>();
-		GameObject loading = O("loading", null, 0, 0, false);
-		LoadSceneTest load = loading.AddComponent<LoadSceneTest>();
-		load.loadSlider = Img("loadSlider", loading, -5.2f, 0);
-		load.icon = Img("icon", loading, -5.2f, 0);
+		LoadSceneTest load = Loading();
+		GameObject loading = load.gameObject;
 		GameObject panelMo = Img("panel_mo");
 		GameObject btnOption = Btn("btn_option", null, -7, 4, true);
 

@@ -34,10 +34,7 @@ public static partial class Scenes
 		hero.title51 = hidden[1];
 		hero.great = hidden[2];
 
-		GameObject loading = O("loading", null, 0, 0, false);
-		LoadSceneTest load = loading.AddComponent<LoadSceneTest>();
-		load.loadSlider = Img("loadSlider", loading, -5.2f, 0);
-		load.icon = Img("icon", loading, -5.2f, 0);
+		GameObject loading = Loading().gameObject;
 		foreach (Transform b in buttons.transform) b.gameObject.AddComponent<TutorialBtnGame>().loading = loading;
 
 		_Tutorial t = O("TutorialGm").AddComponent<_Tutorial>();

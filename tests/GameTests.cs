@@ -21,12 +21,6 @@ public class GameTests : SceneTest
 		Wait(3.2f);
 	}
 
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++) Host.Frame();
-		return done();
-	}
-
 	static bool FrontArrived() { return Gm.ins[0] != null && Gm.ins[0].transform.position.x == 0 && Front.GetComponent<Collider2D>().enabled; }
 
 	// Weakens the front enemy and hits it with button 3 until it dies.

@@ -40,6 +40,13 @@ public abstract class SceneTest : IDisposable
 	protected static float ScaleX(string path) { return Find(path).transform.localScale.x; }
 	protected static bool Active(string path) { return Find(path).activeInHierarchy; }
 
+	// Runs frames until done holds, for at most the given seconds.
+	protected static bool Until(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 60 && !done(); i++) Host.Frame();
+		return done();
+	}
+
 	protected static void Load(string scene)
 	{
 		Host.Load(scene);

@@ -1,15 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests : SceneTest
 {
-	static bool Until(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 60 && !done(); i++) Host.Frame();
-		return done();
-	}
-
 	static float Hp { get { return Find("Character").GetComponent<Character_Controller>().HitPoint; } }
 	static GameObject Skill { get { return Host.Find("skill"); } }
 
