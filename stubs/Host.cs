@@ -427,9 +427,10 @@ namespace UnityEngine
 		public static string Show(string path = null)
 		{
 			StringBuilder sb = new StringBuilder();
+			GameObject found = path == null ? null : Find(path);
 			if (path == null)
 				foreach (GameObject r in roots.ToList()) Describe(r, 0, sb);
-			else if (Find(path) != null) Describe(Find(path), 0, sb);
+			else if (found != null) Describe(found, 0, sb);
 			return sb.ToString();
 		}
 
