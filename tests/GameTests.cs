@@ -50,7 +50,7 @@ public class GameTests : SceneTest
 	public void AfterTheFadeEnemiesWalkInAndTheirSkillsHurtTheHeroLessHisBlock()
 	{
 		Play(1);
-		Assert.True(Find("Button_game/5").GetComponent<Collider2D>().enabled);
+		Assert.True(Collider("Button_game/5"));
 		Assert.Equal(1, Alpha("Button_game/5"), 2);
 		Assert.True(Until(FrontArrived, 10));
 		Assert.Equal(-1.8f, Gm.ins[0].transform.position.y, 3);
@@ -74,17 +74,17 @@ public class GameTests : SceneTest
 		Play(1);
 		Assert.True(Until(FrontArrived, 10));
 		Tap("1");
-		Assert.False(Find("Button_game/1").GetComponent<Collider2D>().enabled);
-		Assert.True(Find("Button_game/3").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Button_game/1"));
+		Assert.True(Collider("Button_game/3"));
 		Wait(0.5f);
 		Assert.True(Front.Slider.transform.localScale.x < 1);
 		for (int i = 0; i < 3; i++) { Tap("3"); Wait(0.4f); }
 		Assert.True(Active("light3"));
 		Assert.False(Active("light4"));
-		Assert.True(Find("Button_game/4").GetComponent<Collider2D>().enabled);
+		Assert.True(Collider("Button_game/4"));
 		Tap("4");
 		Assert.False(Active("light1"));
-		Assert.False(Find("Button_game/4").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Button_game/4"));
 		Assert.Equal("Attack4_Animation", HeroState("Attack4_Animation"));
 
 		Assert.True(Until(() => Host.Find("skill") != null && Host.Find("skill").transform.position.x < -2.8f, 10));
@@ -132,7 +132,7 @@ public class GameTests : SceneTest
 		Tap("3");
 		Assert.True(Until(() => boss.check_die, 3));
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
-		Assert.False(Find("Button_game/3").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Button_game/3"));
 		Wait(3);
 		Assert.Equal(0, Find("Panel_GameOver").transform.position.y, 3);
 		Assert.True(Active("title_complete"));
@@ -152,7 +152,7 @@ public class GameTests : SceneTest
 		Assert.Contains("GoogleAdmob (stand-in): ad shown", log.ToString());
 		Assert.True(Active("bg_eff"));
 		Assert.True(Until(() => Find("Parrent").transform.position.x > 10, 5));
-		Assert.True(Until(() => Active("Button_game") && Find("Button_game/3").GetComponent<Collider2D>().enabled, 10));
+		Assert.True(Until(() => Active("Button_game") && Collider("Button_game/3"), 10));
 		Assert.True(Active("BG2"));
 		Assert.False(Active("BG1"));
 		Assert.Equal("bgm_1", Find("BGM").GetComponent<AudioSource>().clip.name);
@@ -197,7 +197,7 @@ public class GameTests : SceneTest
 		Assert.False(Active("Icon"));
 		Assert.All(Gm.ins, e => Assert.True(e == null));
 		Assert.Equal(0, Find("objParrent").transform.childCount);
-		Assert.False(Find("Button_game/3").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Button_game/3"));
 		Assert.Equal(0, Alpha("Button_game/3"));
 		Wait(3);
 		Assert.Equal(0, Find("Panel_GameOver").transform.position.y, 3);

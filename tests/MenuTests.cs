@@ -13,8 +13,6 @@ public class MenuTests : SceneTest
 		Wait(0.6f);
 	}
 
-	static bool Collider(string path) { return Find(path).GetComponent<Collider2D>().enabled; }
-
 	[Fact]
 	public void SavedLevelSixPreselectsNightmareAndItsSecondActStartsLevelSix()
 	{
@@ -157,14 +155,14 @@ public class MenuTests : SceneTest
 		Wait(1);
 		Assert.Equal(0, ScaleX("panel_option"));
 		Assert.Equal(0.5f, Alpha("Btn_Left"), 3);
-		Assert.False(Find("Btn_Left").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Btn_Left"));
 		Tap("Btn_Right");
 		Tap("Btn_Right");
 		Tap("Btn_Right");
 		Assert.True(Active("Kho_do/4"));
 		Assert.False(Active("Kho_do/1"));
 		Assert.Equal(0.5f, Alpha("Btn_Right"), 3);
-		Assert.False(Find("Btn_Right").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Btn_Right"));
 		Tap("Btn_Left");
 		Assert.True(Active("Kho_do/3"));
 		Assert.Equal(1, Alpha("Btn_Right"));
@@ -192,16 +190,16 @@ public class MenuTests : SceneTest
 		Assert.Equal(1, PlayerPrefs.GetInt("level"));
 		Assert.True(Active("icon/normal_act"));
 		Assert.True(Active("Act_1/xoay"));
-		Assert.False(Find("Act_2").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Act_2"));
 		Assert.True(Active("Nightmare_act/bongMo"));
 		Tap("btn_change_act");
 		Wait(0.6f);
 		Assert.Equal(0.7f, ScaleX("panel_deffi"), 3);
-		Assert.False(Find("btn_option").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("btn_option"));
 		Tap("panel_deffi/normal_act");
 		Wait(0.6f);
 		Assert.Equal(0, ScaleX("panel_deffi"));
-		Assert.True(Find("btn_option").GetComponent<Collider2D>().enabled);
+		Assert.True(Collider("btn_option"));
 		Tap("btn_back");
 		Wait(0.1f);
 		Assert.Equal("main", Application.loadedLevelName);
@@ -214,8 +212,7 @@ public class MenuTests : SceneTest
 		PlayerPrefs.SetInt("level", 6);
 		PlayerPrefs.SetInt("tutorial", 1);
 		Load("main");
-		Host.Load("GameStart");
-		Wait(0.2f);
+		Load("GameStart");
 		Tap("Act_2");
 		Wait(0.5f);
 		Assert.Equal("Game", Application.loadedLevelName);

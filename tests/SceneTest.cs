@@ -39,6 +39,7 @@ public abstract class SceneTest : IDisposable
 	protected static float Alpha(string path) { return Find(path).GetComponent<SpriteRenderer>().color.a; }
 	protected static float ScaleX(string path) { return Find(path).transform.localScale.x; }
 	protected static bool Active(string path) { return Find(path).activeInHierarchy; }
+	protected static bool Collider(string path) { return Find(path).GetComponent<Collider2D>().enabled; }
 
 	// Runs frames until done holds, for at most the given seconds.
 	protected static bool Until(Func<bool> done, float seconds)

@@ -30,8 +30,8 @@ public class TutorialTests : SceneTest
 		Wait(3.5f);
 		Assert.Equal(1, Alpha("title5"), 2);
 		Assert.Equal(100, Hp);
-		Assert.False(Find("Button_game/3").GetComponent<Collider2D>().enabled);
-		Assert.True(Find("Button_game/5").GetComponent<Collider2D>().enabled);
+		Assert.False(Collider("Button_game/3"));
+		Assert.True(Collider("Button_game/5"));
 		Assert.NotNull(Host.Find("enemyTutorial"));
 
 		Assert.True(Until(() => Active("5/hold"), 5));
