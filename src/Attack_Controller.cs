@@ -38,7 +38,7 @@ public class Attack_Controller : MonoBehaviour {
 				{
 					dame = dame + 10;
 				}
-				if(name == "2")
+				else if(name == "2")
 				{
 					dame = dame + 30;
 				}

@@ -59,6 +59,21 @@ public class TutorialTests : SceneTest
 	}
 
 	[Fact]
+	public void OnceButtonThreeIsPressedTheFirstAttackGainsTenOnly()
+	{
+		Load("Tutorial");
+		Wait(1.2f);
+		Host.TapScreen();
+		Wait(1.2f);
+		Host.TapScreen();
+		Tap("3");
+		Find("Character").GetComponent<Animator>().Play("Attack1_Animation");
+		Assert.True(Until(() => Host.Find("Attack1(Clone)/1") != null, 1));
+		Host.Frame();
+		Assert.Equal(20, Find("Attack1(Clone)/1").GetComponent<Attack_Controller>().dame);
+	}
+
+	[Fact]
 	public void ACounterPressedTooEarlyShowsTitleSeven()
 	{
 		StartTutorial();
