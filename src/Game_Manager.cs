@@ -194,7 +194,11 @@ public class Game_Manager : MonoBehaviour {
         {
             if((ins[2].transform.FindChild(ins[2].name).gameObject.gameObject.GetComponent<Enemy_Controller>().check_die))
             {
+                coin_ = Instantiate(Ins_Coin, ins[2].transform.position, Quaternion.identity) as GameObject;
+                coin_value = ins[2].transform.FindChild(ins[2].name).gameObject.gameObject.GetComponent<Enemy_Controller>().Coin;
+                Destroy(ins[2].gameObject);
                 ins[2] = null;
+                StartCoroutine(Example());
             }
         }
 		}
