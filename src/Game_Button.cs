@@ -14,6 +14,7 @@ public class Game_Button : MonoBehaviour {
     public GameObject child_3;
     public GameObject arrow;
     public static bool stateBtn5;
+    bool skipped;
 	// Use this for initialization
 	void Start () {
         // Colliders start off. Game_Manager.enable_box switches them on after the intro fade.
@@ -23,6 +24,8 @@ public class Game_Button : MonoBehaviour {
 	void OnMouseDown()
     {
         Instantiate(eff, this.transform.position, Quaternion.identity);
+        // A press during Attack2_Animation plays no attack, so its release spends nothing.
+        skipped = Character.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Attack2_Animation");
         if (this.name == "1")
         {
             // Attacks never interrupt Attack2_Animation.
@@ -71,9 +74,12 @@ public class Game_Button : MonoBehaviour {
     }
     void OnMouseUp()
     {
-        // Releasing a button spends its value, down to 0. Buttons whose value exceeds the remaining
-        // total are disabled and drawn on layer 2.
-        total -= value;
+        // Releasing a button spends its value, down to 0, unless its press came during Attack2.
+        // Buttons whose value exceeds the remaining total are disabled and drawn on layer 2.
+        if(!skipped)
+        {
+            total -= value;
+        }
         if(total<0)
         {
             total = 0;
