@@ -253,10 +253,11 @@ public class Game_Manager : MonoBehaviour {
     }
     IEnumerator Example1()
     {
-        yield return new WaitForSeconds(0.5f);
-        // Uses coin_value as it is when the coroutine runs, so a later kill within the delay can
+        // coin_value is read before the delay, so the next kill, a second after this one, cannot
         // change it.
-        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin")+coin_value);
+        int value = coin_value;
+        yield return new WaitForSeconds(0.5f);
+        PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin")+value);
         Coin_Pos.transform.parent.gameObject.GetComponent<Coin_controller>().Start(); 
     }
     IEnumerator Example2()

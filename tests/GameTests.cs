@@ -113,6 +113,19 @@ public class GameTests : SceneTest
 	}
 
 	[Fact]
+	public void OneAttackKillingTwoEnemiesSavesTheCoinsOfEach()
+	{
+		Play(1);
+		Assert.True(Until(() => Gm.ins[1] != null && Gm.ins[1].transform.position.x == 2.5f, 20));
+		Enemy_Controller second = Gm.ins[1].transform.FindChild(Gm.ins[1].name).GetComponent<Enemy_Controller>();
+		Front.Coin = 7; second.Coin = 100;
+		Front.HitPoint = 1; second.HitPoint = 1;
+		Tap("button_test/4");
+		Wait(5);
+		Assert.Equal(107, PlayerPrefs.GetInt("Coin"));
+	}
+
+	[Fact]
 	public void AfterTheWaveTheBossComesItsDeathSavesTheLevelAndShowsTheResults()
 	{
 		Play(1);
