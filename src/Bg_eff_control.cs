@@ -13,7 +13,7 @@ public class Bg_eff_control : MonoBehaviour {
 	public void o_ani()
 	{
 		
-		character.gameObject.GetComponent<Animator>().Play("Jump_Animation");
+		character.GetComponent<Animator>().Play("Jump_Animation");
 		iTween.MoveTo(character.transform.parent.gameObject, iTween.Hash("position", new Vector3(11,0.77f,0), 
 		"time", 1.8f, 
 		"easetype", iTween.EaseType.linear));
@@ -28,7 +28,7 @@ public class Bg_eff_control : MonoBehaviour {
 	/// </summary>
 	public void c_ani()
 	{
-		character.transform.parent.transform.position = new Vector3(-15,0.77f,0);
+		character.transform.parent.position = new Vector3(-15,0.77f,0);
 		iTween.MoveTo(character.transform.parent.gameObject, iTween.Hash("position", new Vector3(-4.9f,0.77f,0), 
 		"delay",0.1f,
 		"time", 1.6f, 
@@ -37,7 +37,7 @@ public class Bg_eff_control : MonoBehaviour {
 		"time",5f,
 		"delay",1f) );
 		GetComponent<Animator>().enabled = false;
-		character.gameObject.GetComponent<Animator>().Play("Jump_Animation");
+		character.GetComponent<Animator>().Play("Jump_Animation");
 		StartCoroutine( Example1() );
 		
 		foreach ( Transform cc in btn )

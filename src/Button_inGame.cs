@@ -111,7 +111,7 @@ public class Button_inGame : MonoBehaviour {
 	{
 		foreach(Transform child in rank_par)
 		{
-			child.transform.localScale = new Vector3(2,2,2);
+			child.localScale = new Vector3(2,2,2);
 			iTween.FadeTo(child.gameObject,0,0);
 		}
 	}

@@ -73,7 +73,7 @@ public class Character_Controller : MonoBehaviour {
 		// Icon offset from the bar origin at full health. Scaling it by HitPoint/total_hit keeps
 		// the icon at the bar's end; 60 of 100 puts it at 0.6 of the offset.
 		pos = Icon.transform.position - _slider.transform.position; 
-		pos_parrent = transform.parent.gameObject.transform.position;
+		pos_parrent = transform.parent.position;
 		score = 0;
 		iTween.FadeTo(panel_mo, 0,0);
 		// Block value is 3 plus the saved "Defen" upgrade.
@@ -84,9 +84,9 @@ public class Character_Controller : MonoBehaviour {
 		if(Application.loadedLevelName == "Tutorial" )
 		{
 			HitPoint = 60;
-			iTween.ScaleTo(_slider.gameObject, new Vector3((HitPoint/total_hit),1,1), 0.5f);
+			iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 0.5f);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
-		    iTween.MoveTo( Icon.gameObject, _slider.transform.position + pos2 , 0.5f  );
+		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 0.5f  );
 		    iTween.FadeTo(slider_mo, (HitPoint/total_hit), 0);
 		}
 	}
@@ -375,9 +375,9 @@ public class Character_Controller : MonoBehaviour {
 		   Invoke("enableHoiMana" ,2);
 		}
 				// The bar is refreshed even when no heal took place.
-				iTween.ScaleTo(_slider.gameObject, new Vector3((HitPoint/total_hit),1,1), 0.5f);
+				iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 0.5f);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
-		    iTween.MoveTo( Icon.gameObject, _slider.transform.position + pos2 , 0.5f  );
+		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 0.5f  );
 		    iTween.FadeTo(slider_mo, (HitPoint/total_hit), 0);
 	} 
 	
@@ -396,9 +396,9 @@ public class Character_Controller : MonoBehaviour {
 		AudioSource aaa = hoiMana.GetComponent<AudioSource>();
 			aaa.clip = hoimauAudio;
 			aaa.Play();
-		   		iTween.ScaleTo(_slider.gameObject, new Vector3((HitPoint/total_hit),1,1), 0.5f);
+		   		iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 0.5f);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
-		    iTween.MoveTo( Icon.gameObject, _slider.transform.position + pos2 , 0.5f  );
+		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 0.5f  );
 		    iTween.FadeTo(slider_mo, (HitPoint/total_hit), 0);
 	} 
 	
@@ -419,9 +419,9 @@ public class Character_Controller : MonoBehaviour {
 		AudioSource aaa = hoiMana.GetComponent<AudioSource>();
 			aaa.clip = hoimauAudio;
 			aaa.Play();
-		   		iTween.ScaleTo(_slider.gameObject, new Vector3((HitPoint/total_hit),1,1), 2);
+		   		iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 2);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
-		    iTween.MoveTo( Icon.gameObject, _slider.transform.position + pos2 , 2  );
+		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 2  );
 		    iTween.FadeTo(slider_mo, (HitPoint/total_hit), 0);
 		
 	}

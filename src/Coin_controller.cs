@@ -20,7 +20,7 @@ public class Coin_controller : MonoBehaviour {
 		
 		for( int i = 0; i < Num.Length; i ++)
 			{
-			  Num[i].gameObject.GetComponent<SpriteRenderer>().sprite = null ;
+			  Num[i].GetComponent<SpriteRenderer>().sprite = null ;
 			}
 		
 	    lengt_ = coin.ToString().Length;

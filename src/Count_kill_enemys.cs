@@ -24,7 +24,7 @@ public class Count_kill_enemys : MonoBehaviour {
 		count ++;
 		for( int i = 0; i < Num.Length; i ++)
 			{
-			  Num[i].gameObject.GetComponent<SpriteRenderer>().sprite = null ;
+			  Num[i].GetComponent<SpriteRenderer>().sprite = null ;
 			}
 		
 	    lengt_ = count.ToString().Length;

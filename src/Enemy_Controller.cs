@@ -53,17 +53,17 @@ public class Enemy_Controller : MonoBehaviour {
 				child.gameObject.SetActive(true);
 				if(child.name == "mana")
 				{
-					child.transform.localScale = new Vector3(1,1,1);
+					child.localScale = new Vector3(1,1,1);
 					mana_boss = child.gameObject;
 				}
 				if(child.name == "eff")
 				{
-					child.transform.localPosition = new Vector3(9.78f,0,0);
+					child.localPosition = new Vector3(9.78f,0,0);
 					// Offset from bar origin to the icon at full health, used to slide the icon as
 					// health drops.
-					posIcon = child.transform.position - mana_boss.transform.position;
+					posIcon = child.position - mana_boss.transform.position;
 					eff_boss = child.gameObject;
-					pos_eff_boss = child.transform.position;
+					pos_eff_boss = child.position;
 				}
 			}
 		}
@@ -268,11 +268,11 @@ public class Enemy_Controller : MonoBehaviour {
 		 {
 		 if(!TutorialBtnGame.checkDenfen1)
 		 {
-			 Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("arrow_par");
+			 Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").FindChild("arrow_par");
 			arrow_par.gameObject.SetActive(true);
-			Transform hold = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("hold");
+			Transform hold = GameObject.Find("Button_game").transform.FindChild("5").FindChild("hold");
 			hold.gameObject.SetActive(true);
-			Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("5");
+			Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").FindChild("5");
 			_5.gameObject.SetActive(false);
 			Invoke("ff",1);
 		 	}	
@@ -294,11 +294,11 @@ public class Enemy_Controller : MonoBehaviour {
 		 {
 		 	if(TutorialBtnGame.checkDenfen1)
 			 {
-				Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("arrow_par");
+				Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").FindChild("arrow_par");
 				arrow_par.gameObject.SetActive(true);
-				Transform tap = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("tap");
+				Transform tap = GameObject.Find("Button_game").transform.FindChild("5").FindChild("tap");
 				tap.gameObject.SetActive(true);
-				Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("5");
+				Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").FindChild("5");
 				_5.gameObject.SetActive(false);
 			}
 		 }
@@ -321,11 +321,11 @@ public class Enemy_Controller : MonoBehaviour {
 			if(TutorialBtnGame.checkDenfen1)
 			 {
 				GetComponent<Animator>().speed = 1f;
-				Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("arrow_par");
+				Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").FindChild("arrow_par");
 				arrow_par.gameObject.SetActive(false);
-				Transform tap = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("tap");
+				Transform tap = GameObject.Find("Button_game").transform.FindChild("5").FindChild("tap");
 				tap.gameObject.SetActive(false);
-				Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("5");
+				Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").FindChild("5");
 				_5.gameObject.SetActive(true);
 				TutorialBtnGame.slow = false;
 			 }
@@ -354,11 +354,11 @@ public class Enemy_Controller : MonoBehaviour {
 	 }
 	 void ff()
 	 {
-		Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("arrow_par");
+		Transform arrow_par = GameObject.Find("Button_game").transform.FindChild("5").FindChild("arrow_par");
 		arrow_par.gameObject.SetActive(false);
-		Transform hold = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("hold");
+		Transform hold = GameObject.Find("Button_game").transform.FindChild("5").FindChild("hold");
 		hold.gameObject.SetActive(false);
-		Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").transform.FindChild("5");
+		Transform _5 = GameObject.Find("Button_game").transform.FindChild("5").FindChild("5");
 		_5.gameObject.SetActive(true);
 	 }
 }

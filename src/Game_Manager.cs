@@ -131,7 +131,7 @@ public class Game_Manager : MonoBehaviour {
                     }
                     // The name must match the prefab, because FindChild(name) later locates the
                     // Enemy_Controller child.
-                    _ins.name = enemy[rd1].name.ToString();
+                    _ins.name = enemy[rd1].name;
                     ins[i] = _ins;
                     break;
                 }
@@ -153,11 +153,11 @@ public class Game_Manager : MonoBehaviour {
         {
             if(ins[i]!=null)
             {
-                if(ins[i].transform.FindChild(ins[i].name).gameObject.gameObject.GetComponent<Enemy_Controller>().check_die)
+                if(ins[i].transform.FindChild(ins[i].name).gameObject.GetComponent<Enemy_Controller>().check_die)
                 {
                     coin_ = Instantiate(Ins_Coin, ins[i].transform.position, Quaternion.identity) as GameObject;
-                    coin_value = ins[i].transform.FindChild(ins[i].name).gameObject.gameObject.GetComponent<Enemy_Controller>().Coin;
-                    Destroy(ins[i].gameObject);
+                    coin_value = ins[i].transform.FindChild(ins[i].name).gameObject.GetComponent<Enemy_Controller>().Coin;
+                    Destroy(ins[i]);
                     ins[i] = null;
                     ins[i] = ins[i + 1];
                     ins[i+1] = null;
@@ -192,11 +192,11 @@ public class Game_Manager : MonoBehaviour {
         // Pos boss
         if(ins[2]!=null)
         {
-            if((ins[2].transform.FindChild(ins[2].name).gameObject.gameObject.GetComponent<Enemy_Controller>().check_die))
+            if(ins[2].transform.FindChild(ins[2].name).gameObject.GetComponent<Enemy_Controller>().check_die)
             {
                 coin_ = Instantiate(Ins_Coin, ins[2].transform.position, Quaternion.identity) as GameObject;
-                coin_value = ins[2].transform.FindChild(ins[2].name).gameObject.gameObject.GetComponent<Enemy_Controller>().Coin;
-                Destroy(ins[2].gameObject);
+                coin_value = ins[2].transform.FindChild(ins[2].name).gameObject.GetComponent<Enemy_Controller>().Coin;
+                Destroy(ins[2]);
                 ins[2] = null;
                 StartCoroutine(Example());
             }
@@ -211,7 +211,7 @@ public class Game_Manager : MonoBehaviour {
         level_num ++;
         count_die=0;
         iTween.MoveTo(cc, new Vector3(7,0,0), 0.5f);
-        cc.name = boss[stt_boss].name.ToString();
+        cc.name = boss[stt_boss].name;
         check_bool = true;
         // stt_boss cycles 0..3 for the next boss and background.
         if(stt_boss>=3)
@@ -264,7 +264,7 @@ public class Game_Manager : MonoBehaviour {
     {
         // Waits one frame before the background swap.
         yield return new WaitForSeconds(0);
-         BG[a].gameObject.SetActive(false);
+         BG[a].SetActive(false);
 		BG[stt_boss].SetActive(true);
 		if(stt_boss == 3)
 		{

@@ -79,11 +79,11 @@ public class Kho_do : MonoBehaviour {
             {
                 // Sword numbers are 1-based, so number n maps to swords[n-1].
                 int _numOfGameObject = int.Parse(luu[j]);
-                swords[_numOfGameObject - 1].gameObject.GetComponent<Btn_Buy_Properties>().EquipShow();
+                swords[_numOfGameObject - 1].GetComponent<Btn_Buy_Properties>().EquipShow();
             }
         }
         int _apply = int.Parse(luu[0]);
-		swords[_apply-1].gameObject.GetComponent<Btn_Buy_Properties>().applyShow();
+		swords[_apply-1].GetComponent<Btn_Buy_Properties>().applyShow();
     }
 
     public void re_write_apply(string value_of)
@@ -138,10 +138,10 @@ public class Kho_do : MonoBehaviour {
 		// example "Speed" in Game_Button.
 		int _apply = int.Parse(luu[0]);
 		PlayerPrefs.SetString("Sword_chose", luu[0]);
-		PlayerPrefs.SetInt("Dame", swords[_apply-1].gameObject.GetComponent<Btn_Buy_Properties>().Dame);
-		PlayerPrefs.SetFloat("Speed", swords[_apply-1].gameObject.GetComponent<Btn_Buy_Properties>().speed);
-		PlayerPrefs.SetFloat("Defen", swords[_apply-1].gameObject.GetComponent<Btn_Buy_Properties>().defen);
-		PlayerPrefs.SetFloat("cir", swords[_apply-1].gameObject.GetComponent<Btn_Buy_Properties>().cir);
+		PlayerPrefs.SetInt("Dame", swords[_apply-1].GetComponent<Btn_Buy_Properties>().Dame);
+		PlayerPrefs.SetFloat("Speed", swords[_apply-1].GetComponent<Btn_Buy_Properties>().speed);
+		PlayerPrefs.SetFloat("Defen", swords[_apply-1].GetComponent<Btn_Buy_Properties>().defen);
+		PlayerPrefs.SetFloat("cir", swords[_apply-1].GetComponent<Btn_Buy_Properties>().cir);
 		Debug.Log("speed of sword :" + PlayerPrefs.GetFloat("Speed"));
 	}
 

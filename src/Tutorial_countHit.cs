@@ -39,6 +39,6 @@ public class Tutorial_countHit : MonoBehaviour {
 	/// </summary>
 	public void setatv()
 	{
-		this.gameObject.transform.parent.transform.gameObject.SetActive(false);
+		this.transform.parent.gameObject.SetActive(false);
 	}
 }
