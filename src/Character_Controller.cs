@@ -42,7 +42,7 @@ public class Character_Controller : MonoBehaviour {
 	public static int countMana;
 	public static int countManaBoss;
 	public int score;
-	private int a = 0;
+	private int countAt3 = 0;
 	private int b = 0;
 	private int count = 0;
 	private AudioSource aus;
@@ -57,8 +57,8 @@ public class Character_Controller : MonoBehaviour {
 	public AudioClip hoimauAudio;
 	public float Set_Defender = 3;
 	public static int count_phandon;
-	private bool aaaa;
-	private int tu = 0;
+	private bool counterReady;
+	private int countBlock = 0;
 	public GameObject title51;
 	public GameObject great;
 	public GameObject btnThu;
@@ -160,9 +160,9 @@ public class Character_Controller : MonoBehaviour {
 						 GetComponent<Animator>().Play("Hit_Animation");
 						 countMana = 0;
 						countManaBoss = 0;
-					     GameObject a = Instantiate( dinhDonEff, new Vector3( -4.3f,0,0 ), Quaternion.identity ) as GameObject;
-				      Destroy( a , 2);
-				      a.transform.localEulerAngles = new Vector3(-20,90,0);
+					     GameObject hitEff = Instantiate( dinhDonEff, new Vector3( -4.3f,0,0 ), Quaternion.identity ) as GameObject;
+				      Destroy( hitEff , 2);
+				      hitEff.transform.localEulerAngles = new Vector3(-20,90,0);
 					}
 					   
 					}
@@ -180,8 +180,8 @@ public class Character_Controller : MonoBehaviour {
 						// checkDenfen1 after 1 s, and bcs allows the counter step after 2 s.
 						if(Application.loadedLevelName == "Tutorial")
 						{
-						tu++;
-						 if( tu == 1)
+						countBlock++;
+						 if( countBlock == 1)
 								{
 									Invoke("xongDefen1",1);
 									 iTween.FadeTo(title51, 1, 0.5f); 
@@ -203,7 +203,7 @@ public class Character_Controller : MonoBehaviour {
 					}
 						 if( Application.loadedLevelName == "Tutorial" )
 					     {
-						    if(TutorialBtnGame.checkDenfen1 == true && aaaa == true)
+						    if(TutorialBtnGame.checkDenfen1 == true && counterReady == true)
 					       {
 						     GetComponent<Animator>().Play("Attack2_Animation");
 						     count_phandon ++ ;
@@ -296,12 +296,12 @@ public class Character_Controller : MonoBehaviour {
 	
 	public void At3()
 	{
-		a ++;
+		countAt3 ++;
 		GameObject obj3 = Instantiate( at3, new Vector3(-5,0.3f,0), Quaternion.identity ) as GameObject;
 		obj3.transform.parent = objParrent.transform;
 		AudioSource aus = GetComponent<AudioSource>();
 		// Alternates between the two slash sounds on successive calls.
-		if( a%2 == 1)
+		if( countAt3%2 == 1)
 		{
 			   aus.clip = dam_kiem[0];
 		}
@@ -316,8 +316,8 @@ public class Character_Controller : MonoBehaviour {
 	
 	public void At4()
 	{
-	    GameObject obj3 = Instantiate( at4, new Vector3(-3,0.3f,0), Quaternion.identity ) as GameObject;
-		obj3.transform.parent = objParrent.transform;
+	    GameObject obj4 = Instantiate( at4, new Vector3(-3,0.3f,0), Quaternion.identity ) as GameObject;
+		obj4.transform.parent = objParrent.transform;
 		aus = GetComponent<AudioSource>();
 	    aus.clip = audio_at4;
 	    aus.Play();
@@ -369,9 +369,9 @@ public class Character_Controller : MonoBehaviour {
 				HitPoint = total_hit;
 			}
 		   hoiMana.SetActive(true);
-		   AudioSource aaa = hoiMana.GetComponent<AudioSource>();
-			aaa.clip = hoimauAudio;
-			aaa.Play();
+		   AudioSource healAudio = hoiMana.GetComponent<AudioSource>();
+			healAudio.clip = hoimauAudio;
+			healAudio.Play();
 		   Invoke("enableHoiMana" ,2);
 		}
 				// The bar is refreshed even when no heal took place.
@@ -393,9 +393,9 @@ public class Character_Controller : MonoBehaviour {
 			}
 		 hoiMana.SetActive(true);
 		Invoke("enableHoiMana" ,2);
-		AudioSource aaa = hoiMana.GetComponent<AudioSource>();
-			aaa.clip = hoimauAudio;
-			aaa.Play();
+		AudioSource healAudio = hoiMana.GetComponent<AudioSource>();
+			healAudio.clip = hoimauAudio;
+			healAudio.Play();
 		   		iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 0.5f);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
 		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 0.5f  );
@@ -416,9 +416,9 @@ public class Character_Controller : MonoBehaviour {
 			}
 		 hoiMana.SetActive(true);
 		Invoke("enableHoiMana" ,2);
-		AudioSource aaa = hoiMana.GetComponent<AudioSource>();
-			aaa.clip = hoimauAudio;
-			aaa.Play();
+		AudioSource healAudio = hoiMana.GetComponent<AudioSource>();
+			healAudio.clip = hoimauAudio;
+			healAudio.Play();
 		   		iTween.ScaleTo(_slider, new Vector3((HitPoint/total_hit),1,1), 2);
 			Vector3 pos2 = pos*(HitPoint/total_hit);
 		    iTween.MoveTo( Icon, _slider.transform.position + pos2 , 2  );
@@ -446,7 +446,7 @@ public class Character_Controller : MonoBehaviour {
 	}
 	private void bcs()
 	{
-		aaaa = true;
+		counterReady = true;
 	}
 	
 	/// <summary>
