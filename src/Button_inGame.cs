@@ -103,8 +103,8 @@ public class Button_inGame : MonoBehaviour {
 		// Click sound plays only when sound is enabled.
 		if(btn_MusicAndSound_ingame.is_sound==1)
 		{
-			AudioSource dydorr = GetComponent<AudioSource>();
-			dydorr.Play();
+			AudioSource aus = GetComponent<AudioSource>();
+			aus.Play();
 		}
 	}
 	void rank_scale()

@@ -92,17 +92,17 @@ public class Enemy_Controller : MonoBehaviour {
 		{
 			HitPoint -= other.gameObject.GetComponent<Attack_Controller>().dame;
 			// Ratio can go below zero on overkill, which would flip the bar scale negative.
-			float hit = HitPoint/total_;
+			float ratio = HitPoint/total_;
 			if(type_enemy==0)
 			{
-				Slider.transform.localScale = new Vector3(hit,1,1);
+				Slider.transform.localScale = new Vector3(ratio,1,1);
 			}
 			//boss
 			if(type_enemy==1)
 			{
-				mana_boss.transform.localScale = new Vector3(hit,1,1);
-				// Icon moves by the same ratio, e.g. hit 0.5 places it halfway along posIcon.
-				eff_boss.transform.position = mana_boss.transform.position + hit*posIcon;
+				mana_boss.transform.localScale = new Vector3(ratio,1,1);
+				// Icon moves by the same ratio, e.g. 0.5 places it halfway along posIcon.
+				eff_boss.transform.position = mana_boss.transform.position + ratio*posIcon;
 			}
 			// Below 1 rather than 0 counts fractional leftover health as dead; score is added
 			// here, coins later in die.
@@ -162,9 +162,9 @@ public class Enemy_Controller : MonoBehaviour {
 		{
 			if(!TutorialBtnGame.checkIns)
 			{
-				GameObject _tu = GameObject.Find("TutorialGm");
-				_tu.GetComponent<_Tutorial>().InsEnemy();
-				_tu.GetComponent<_Tutorial>().countDieEnemy();
+				GameObject tutorialGm = GameObject.Find("TutorialGm");
+				tutorialGm.GetComponent<_Tutorial>().InsEnemy();
+				tutorialGm.GetComponent<_Tutorial>().countDieEnemy();
 			}
 		}
 		else{
@@ -179,7 +179,7 @@ public class Enemy_Controller : MonoBehaviour {
 			mem_controller.GetComponent<Game_m>().count_coin_level += Coin;
 		}
 		
-		AudioSource dydorr = GetComponent<AudioSource>();
+		AudioSource aus = GetComponent<AudioSource>();
 		if(btn_MusicAndSound_ingame.is_sound==0)
 		{
 			GetComponent<AudioSource>().volume=0;
@@ -188,7 +188,7 @@ public class Enemy_Controller : MonoBehaviour {
 		{
 			GetComponent<AudioSource>().volume=1;
 		}
-		dydorr.Play();
+		aus.Play();
 		GetComponent<Animator>().enabled = false;
 		// Fades and destroys the parent, so the enemy must sit under a parent object.
 		iTween.FadeTo(this.transform.parent.gameObject,0,1);
