@@ -8,7 +8,7 @@ public class Bg_eff_control : MonoBehaviour {
 	
 	/// <summary>
 	/// Opens: the character jumps to x = 11 over 1.8 s while the door animator is paused, and
-	/// Example turns it back on after 2 s to play the closing animation.
+	/// close_door turns it back on after 2 s to play the closing animation.
 	/// </summary>
 	public void o_ani()
 	{
@@ -18,13 +18,13 @@ public class Bg_eff_control : MonoBehaviour {
 		"time", 1.8f, 
 		"easetype", iTween.EaseType.linear));
 		GetComponent<Animator>().enabled = false;
-		StartCoroutine( Example() );
+		StartCoroutine( close_door() );
 		GetComponent<BoxCollider2D>().enabled = true;
 	}
 	
 	/// <summary>
 	/// Closes: the character is placed at x = -15 and walks to x = -4.9. This object fades out, the
-	/// buttons fade in after 2 s and become clickable after 3 s in Example1.
+	/// buttons fade in after 2 s and become clickable after 3 s in enable_buttons.
 	/// </summary>
 	public void c_ani()
 	{
@@ -38,7 +38,7 @@ public class Bg_eff_control : MonoBehaviour {
 		"delay",1f) );
 		GetComponent<Animator>().enabled = false;
 		character.GetComponent<Animator>().Play("Jump_Animation");
-		StartCoroutine( Example1() );
+		StartCoroutine( enable_buttons() );
 		
 		foreach ( Transform cc in btn )
 		{
@@ -46,13 +46,13 @@ public class Bg_eff_control : MonoBehaviour {
 		}
 	}
 	
-	 IEnumerator Example(){
+	 IEnumerator close_door(){
         yield return new WaitForSeconds(2);
         GetComponent<Animator>().enabled = true;
 		GetComponent<Animator>().Play("Close_a_door_Animation");
     }
 	
-	IEnumerator Example1(){
+	IEnumerator enable_buttons(){
         yield return new WaitForSeconds(3);
         
 		foreach ( Transform cc in btn )

@@ -23,20 +23,20 @@ public class Game_Manager : MonoBehaviour {
     public int count;
     int stt_boss;
     public static int count_die;
-    int a;
-    bool check_bool;
+    int prev_bg;
+    bool boss_spawned;
     GameObject boss_ins;
 	public GameObject bg_eff;
 	// Value
 	public Vector3 pos_boss;
 	// Position enemys
 	public Transform btn;
-	Vector3[] array = new Vector3[3];
+	Vector3[] slot_pos = new Vector3[3];
 	public GameObject[] ins= new GameObject[3];
     public static int level_count ;
 	int level_num;
 
-	int count_c;
+	int count_start;
 	bool stateOfGm;
 		public static bool levelChuyen;
     public Transform rankParrent;
@@ -51,22 +51,22 @@ public class Game_Manager : MonoBehaviour {
         {
             child.gameObject.SetActive(false);
         }
-		array[0] = new Vector3(0,-1.8f,0);
-		array[1] = new Vector3(2.5f,-1.8f,0);
-		array[2] = new Vector3(5,-1.8f,0);
-		// a is the background to hide. It wraps to 3 when stt_boss is 0, the previous entry in the
-		// four-stage cycle.
-		a = stt_boss-1;
-		if (a < 0)
+		slot_pos[0] = new Vector3(0,-1.8f,0);
+		slot_pos[1] = new Vector3(2.5f,-1.8f,0);
+		slot_pos[2] = new Vector3(5,-1.8f,0);
+		// prev_bg is the background to hide. It wraps to 3 when stt_boss is 0, the previous entry in
+		// the four-stage cycle.
+		prev_bg = stt_boss-1;
+		if (prev_bg < 0)
 		{
-			a = 3;
+			prev_bg = 3;
 		}
-		StartCoroutine(Example2());
-		count_c ++;
+		StartCoroutine(show_bg());
+		count_start ++;
 		
 		// On the first Start, the stage comes from levelStart. Level 4 maps to stage 3, and level
 		// 5 maps to stage 0.
-		if(count_c == 1)
+		if(count_start == 1)
 		{
 			if(Choose_act.levelStart %4 == 0)
 			{
@@ -85,7 +85,7 @@ public class Game_Manager : MonoBehaviour {
 			InvokeRepeating("set_position", 0, 1);
 			
 		}
-		else if(count_c >1)
+		else if(count_start >1)
 		{
 			// Later Start calls move to the next level and play the door animation, so spawning
 			// waits 8s instead of 4s.
@@ -125,7 +125,7 @@ public class Game_Manager : MonoBehaviour {
                     {
                         if(ins[j]==null)
                         {
-                            iTween.MoveTo(_ins, array[i],1);
+                            iTween.MoveTo(_ins, slot_pos[i],1);
                             break;
                         }
                     }
@@ -163,9 +163,9 @@ public class Game_Manager : MonoBehaviour {
                     ins[i+1] = null;
                     if (ins[i] != null)
                     {
-                        iTween.MoveTo(ins[i], array[i], 1);
+                        iTween.MoveTo(ins[i], slot_pos[i], 1);
                     }
-                    StartCoroutine(Example());
+                    StartCoroutine(coin_fly());
                     Debug.Log("die:"+count_die);
                 }
             }
@@ -177,7 +177,7 @@ public class Game_Manager : MonoBehaviour {
                     ins[i + 1] = null;
                     if (ins[i] != null)
                     {
-                        iTween.MoveTo(ins[i], array[i], 1);
+                        iTween.MoveTo(ins[i], slot_pos[i], 1);
                     }
                 }
             }
@@ -198,7 +198,7 @@ public class Game_Manager : MonoBehaviour {
                 coin_value = ins[2].transform.FindChild(ins[2].name).gameObject.GetComponent<Enemy_Controller>().Coin;
                 Destroy(ins[2]);
                 ins[2] = null;
-                StartCoroutine(Example());
+                StartCoroutine(coin_fly());
             }
         }
 		}
@@ -212,7 +212,7 @@ public class Game_Manager : MonoBehaviour {
         count_die=0;
         iTween.MoveTo(cc, new Vector3(7,0,0), 0.5f);
         cc.name = boss[stt_boss].name;
-        check_bool = true;
+        boss_spawned = true;
         // stt_boss cycles 0..3 for the next boss and background.
         if(stt_boss>=3)
         {
@@ -240,18 +240,17 @@ public class Game_Manager : MonoBehaviour {
         Debug.Log("thua cmmr");
         
     }
-    IEnumerator Example()
+    IEnumerator coin_fly()
     {
-        // The coin flies to the panel after 0.5s. The balance is saved 0.5s after that, in
-        // Example1.
+        // The coin flies to the panel after 0.5s. The balance is saved 0.5s after that, in save_coin.
         yield return new WaitForSeconds(0.5f);
-        StartCoroutine(Example1());
+        StartCoroutine(save_coin());
         //coin up panel coin
         iTween.MoveTo(coin_, Coin_Pos.transform.position,1);
         iTween.ScaleTo(coin_, new Vector3(0.5f,0.5f,0.5f),1);
         Destroy(coin_, 1);
     }
-    IEnumerator Example1()
+    IEnumerator save_coin()
     {
         // coin_value is read before the delay, so the next kill, a second after this one, cannot
         // change it.
@@ -260,11 +259,11 @@ public class Game_Manager : MonoBehaviour {
         PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin")+value);
         Coin_Pos.transform.parent.gameObject.GetComponent<Coin_controller>().Start(); 
     }
-    IEnumerator Example2()
+    IEnumerator show_bg()
     {
         // Waits one frame before the background swap.
         yield return new WaitForSeconds(0);
-         BG[a].SetActive(false);
+         BG[prev_bg].SetActive(false);
 		BG[stt_boss].SetActive(true);
 		if(stt_boss == 3)
 		{
