@@ -23,7 +23,7 @@ public class Game_m : MonoBehaviour {
     /// <summary>
     /// Shows level results and saves the coin count as a best score when it reaches the stored one.
     /// </summary>
-    public void level(int a)
+    public void level(int offset)
     {
        
         // Tong quái ( nhân vật mà mk US)
@@ -39,14 +39,14 @@ public class Game_m : MonoBehaviour {
         // boss lan số 1, lan số 2
         stt = count / total;
         
-        // stt-a must be a valid index into the score array, so a is the offset the caller chooses.
-        int i = int.Parse(GetComponent<memory_score>().score[stt-a]);
+        // stt-offset must be a valid index into the score array, so the caller chooses offset.
+        int i = int.Parse(GetComponent<memory_score>().score[stt-offset]);
         // Ties count as a new best score.
         if (count_coin_level >= i)
         {
             
-            GetComponent<memory_score>().score[stt-a] = count_coin_level.ToString();
-            Debug.Log(GetComponent<memory_score>().score[stt-a]+"ppppppp");
+            GetComponent<memory_score>().score[stt-offset] = count_coin_level.ToString();
+            Debug.Log(GetComponent<memory_score>().score[stt-offset]+"ppppppp");
             GetComponent<memory_score>().write_file();
             best_score.SetActive(true);
         }

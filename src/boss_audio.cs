@@ -4,21 +4,21 @@ public class boss_audio : MonoBehaviour {
 	public AudioClip[] auc_attack;
 	public AudioClip[] auc_thuong;
 	public AudioClip auc_die;
-	private int i,i2;
+	private int countAttack,countHit;
 	// Use this for initialization
 	void Start () {
 		audio_at();
 	}
 	/// <summary>
-	/// i2 alternates the hit clips: odd hits use auc_thuong[0], even hits use auc_thuong[1].
+	/// countHit alternates the hit clips: odd hits use auc_thuong[0], even hits use auc_thuong[1].
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other) {
 		if(other.gameObject.tag == "Attack"){
 			if(btn_MusicAndSound_ingame.is_sound == 1){
-				i2++;
+				countHit++;
 				AudioSource au = GetComponent<AudioSource> ();
 				//nẻ
-				if(i2 % 2 == 1){
+				if(countHit % 2 == 1){
 					au.clip = auc_thuong[0];
 					if(!au.isPlaying)
 						au.Play();
@@ -36,10 +36,11 @@ public class boss_audio : MonoBehaviour {
 	//sound attack
 	public void audio_at()
 	{
-		i++;
+		countAttack++;
 		AudioSource audio = GetComponent<AudioSource> ();
-		// The first call uses auc_attack[0], then alternates; i still advances while sound is off.
-		if( i % 2 == 1)
+		// The first call uses auc_attack[0], then alternates; countAttack still advances while sound
+		// is off.
+		if( countAttack % 2 == 1)
 			audio.clip = auc_attack[0];
 		else
 			audio.clip = auc_attack[1];
