@@ -32,7 +32,7 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, string> values;
-		static string File_ { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
+		static string SavePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.txt"); } }
 
 		internal static Dictionary<string, string> All
 		{
@@ -41,8 +41,8 @@ namespace UnityEngine
 				if (values == null)
 				{
 					values = new Dictionary<string, string>();
-					if (File.Exists(File_))
-						foreach (string line in File.ReadAllLines(File_))
+					if (File.Exists(SavePath))
+						foreach (string line in File.ReadAllLines(SavePath))
 						{
 							int tab = line.IndexOf('\t');
 							if (tab > 0) values[line.Substring(0, tab)] = line.Substring(tab + 1);
@@ -68,7 +68,7 @@ namespace UnityEngine
 		{
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, string> kv in All) lines.Add(kv.Key + "\t" + kv.Value);
-			File.WriteAllLines(File_, lines);
+			File.WriteAllLines(SavePath, lines);
 		}
 	}
 
